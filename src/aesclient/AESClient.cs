@@ -82,7 +82,7 @@ namespace aesclient
 		{
 			string text = "{\"password\":\"YOUR_PASSWORD\", \"msisdn\":\"3000000000\",\"amount\":\"40000\",\"productNumber\":\"034\",\"comercioId\": \"250150\", \"terminalId\":\"169122\", \"puntoDeVentaId\":\"120595\", \"cedula\":\"1000000000\"}";
 			AESClient.generarClave();
-			string text2 = "YOUR_AES_KEY_BASE64";
+			string text2 = Environment.GetEnvironmentVariable("AES_KEY_BASE64") ?? "YOUR_AES_KEY_BASE64";
 			SecretKeySpec key = Util.AESkeyFromString(text2);
 			string obj = Util.AESCrypt(text, key);
 			RSA rsa = new RSA();
@@ -109,7 +109,7 @@ namespace aesclient
 
 		public static string generateAESDataEncrypt(string text)
 		{
-			string text2 = "YOUR_AES_KEY_BASE64";
+			string text2 = Environment.GetEnvironmentVariable("AES_KEY_BASE64") ?? "YOUR_AES_KEY_BASE64";
 			SecretKeySpec key = Util.AESkeyFromString(text2);
 			string text3 = Util.AESCrypt(text, key);
 			return text3;
@@ -117,7 +117,7 @@ namespace aesclient
 
 		public static string generateAESDataDecrypt(string text)
 		{
-			string text2 = "YOUR_AES_KEY_BASE64";
+			string text2 = Environment.GetEnvironmentVariable("AES_KEY_BASE64") ?? "YOUR_AES_KEY_BASE64";
 			SecretKeySpec key = Util.AESkeyFromString(text2);
 			return Util.AESDecrypt(text, key);
 		}
