@@ -114,12 +114,11 @@ namespace java.security
 		}
 	}
 
+	/// <summary>
+	/// Draws as its base does, from .NET's cryptographic generator.
+	/// </summary>
 	public class SecureRandom : java.util.Random
 	{
-		public override int nextInt(int bound)
-		{
-			return RandomNumberGenerator.GetInt32(bound);
-		}
 	}
 }
 

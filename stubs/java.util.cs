@@ -108,11 +108,9 @@ namespace java.util
 
 	public class Random
 	{
-		private readonly System.Random random = new System.Random();
-
 		public virtual int nextInt(int bound)
 		{
-			return random.Next(bound);
+			return System.Security.Cryptography.RandomNumberGenerator.GetInt32(bound);
 		}
 	}
 
