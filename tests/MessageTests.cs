@@ -66,11 +66,14 @@ namespace tests
 		}
 
 		[Fact]
-		public void ParserManagerGivesTheBlankInstanceForMalformedText()
+		public void ParserManagerGivesNullForTextItCannotRead()
 		{
-			AssertReadsBack<JSONMessageRequest>(new JSONMessageRequest(), "{not json");
-			AssertReadsBack<JSONMessageRequest>(new JSONMessageRequest(), "{\"unknown\":\"1\"}");
-			AssertReadsBack<XMLMessageResponse>(new XMLMessageResponse(), "<broken");
+			Assert.Null(new ParserManager(ClassLiteral<JSONMessageRequest>.Value).parse("{not json", null));
+			Assert.Null(new ParserManager(ClassLiteral<JSONMessageRequest>.Value).parse("{\"unknown\":\"1\"}", null));
+			Assert.Null(new ParserManager(ClassLiteral<XMLMessageResponse>.Value).parse("<broken", null));
+			NORLAZOSingleton.getInstance().put("S3", new NORLAZOKey(Key));
+			string otherKey = Util.AESCrypt(Json, Util.AESkeyFromString("ZmVkY2JhOTg3NjU0MzIxMA=="));
+			Assert.Null(new ParserManager(ClassLiteral<SecureJSONMessageRequest>.Value).parse(otherKey, "S3"));
 		}
 
 		[Fact]

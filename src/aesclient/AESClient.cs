@@ -102,8 +102,8 @@ namespace aesclient
 			java.lang.System.@out.println(new java.lang.StringBuilder().append("LLAVE: ").append(text2).toString());
 			java.lang.System.@out.println(new java.lang.StringBuilder().append("Texto = ").append(text).toString());
 			java.lang.System.@out.println(new java.lang.StringBuilder().append("Encriptado = ").append(obj).toString());
-			java.lang.System.@out.println(new java.lang.StringBuilder().append("Desencriptado = ").append(Util.AESDecrypt("", key)).toString());
-			java.lang.System.@out.println(new java.lang.StringBuilder().append("Desencriptado = ").append(Util.AESDecrypt("", key)).toString());
+			java.lang.System.@out.println(new java.lang.StringBuilder().append("Desencriptado = ").append(Util.AESDecrypt(obj, key)).toString());
+			java.lang.System.@out.println(new java.lang.StringBuilder().append("Desencriptado = ").append(Util.AESDecrypt(obj, key)).toString());
 			java.lang.System.@out.println(new java.lang.StringBuilder().append("una llave nueva: ").append(AESClient.generarClave()).toString());
 		}
 
@@ -127,9 +127,12 @@ namespace aesclient
 			try
 			{
 				new Date();
-				Date date = AESClient.dateFormat.parse(localDate);
-				string text = AESClient.sha1(new java.lang.StringBuilder().append(AESClient.dateFormat.format(date)).append(user).append(processId).append(data).toString());
-				return text;
+				lock (AESClient.dateFormat)
+				{
+					Date date = AESClient.dateFormat.parse(localDate);
+					string text = AESClient.sha1(new java.lang.StringBuilder().append(AESClient.dateFormat.format(date)).append(user).append(processId).append(data).toString());
+					return text;
+				}
 			}
 			catch (ParseException e)
 			{

@@ -113,6 +113,7 @@ namespace com.bridator.velmenix.utils
 			{
 				Throwable.instancehelper_printStackTrace(ex);
 				Logger.getLogger(ClassLiteral<ParserManager>.Value.getName(), GetCallerId()).log(Level.SEVERE, Throwable.instancehelper_getMessage(ex));
+				obj = null;
 			}
 			catch (System.Exception ex3)
 			{
@@ -123,8 +124,8 @@ namespace com.bridator.velmenix.utils
 				}
 				Logger.getLogger(ClassLiteral<ParserManager>.Value.getName(), GetCallerId()).log(Level.SEVERE, (string)null, ex5);
 				// The class test is exact, so only AESKeyNotFoundException itself reaches the
-				// caller. Subclasses and other errors are only logged, and the method returns
-				// whatever obj holds, possibly the blank instance.
+				// caller. Subclasses and other errors are only logged, and the method returns null.
+				obj = null;
 				if (Object.instancehelper_equals(Object.instancehelper_getClass(ex5), ClassLiteral<AESKeyNotFoundException>.Value))
 				{
 					string message3 = Throwable.instancehelper_getMessage(ex5);

@@ -158,10 +158,10 @@ namespace com.bridator.velmenix.utils
 				{
 					// Closing the object stream also closes the file stream it wraps.
 					objectInputStream.close();
-					if (fileInputStream != null)
-					{
-						fileInputStream.close();
-					}
+				}
+				if (fileInputStream != null)
+				{
+					fileInputStream.close();
 				}
 			}
 		}
@@ -210,10 +210,10 @@ namespace com.bridator.velmenix.utils
 				if (objectInputStream != null)
 				{
 					objectInputStream.close();
-					if (fileInputStream != null)
-					{
-						fileInputStream.close();
-					}
+				}
+				if (fileInputStream != null)
+				{
+					fileInputStream.close();
 				}
 			}
 		}
