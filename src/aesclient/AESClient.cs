@@ -59,16 +59,11 @@ namespace aesclient
 		public static string byteToHex(byte[] hash)
 		{
 			java.util.Formatter formatter = new java.util.Formatter();
-			byte[] array = hash;
 			int i = 0;
-			int num = array.Length;
-			while (i < num)
+			while (i < hash.Length)
 			{
-				byte b = array[i];
-				formatter.format("%02x", new object[]
-				{
-					java.lang.Byte.valueOf(b)
-				});
+				byte b = hash[i];
+				formatter.format("%02x", java.lang.Byte.valueOf(b));
 				i++;
 			}
 			return formatter.toString();
@@ -82,9 +77,9 @@ namespace aesclient
 		{
 			string text = "{\"password\":\"YOUR_PASSWORD\", \"msisdn\":\"3000000000\",\"amount\":\"40000\",\"productNumber\":\"034\",\"comercioId\": \"250150\", \"terminalId\":\"169122\", \"puntoDeVentaId\":\"120595\", \"cedula\":\"1000000000\"}";
 			AESClient.generarClave();
-			string text2 = Environment.GetEnvironmentVariable("AES_KEY_BASE64") ?? "YOUR_AES_KEY_BASE64";
-			SecretKeySpec key = Util.AESkeyFromString(text2);
-			string obj = Util.AESCrypt(text, key);
+			string encodedKey = Environment.GetEnvironmentVariable("AES_KEY_BASE64") ?? "YOUR_AES_KEY_BASE64";
+			SecretKeySpec key = Util.AESkeyFromString(encodedKey);
+			string encrypted = Util.AESCrypt(text, key);
 			RSA rsa = new RSA();
 			try
 			{
@@ -99,26 +94,25 @@ namespace aesclient
 				}
 				java.lang.Throwable.instancehelper_printStackTrace(e);
 			}
-			java.lang.System.@out.println(new java.lang.StringBuilder().append("LLAVE: ").append(text2).toString());
+			java.lang.System.@out.println(new java.lang.StringBuilder().append("LLAVE: ").append(encodedKey).toString());
 			java.lang.System.@out.println(new java.lang.StringBuilder().append("Texto = ").append(text).toString());
-			java.lang.System.@out.println(new java.lang.StringBuilder().append("Encriptado = ").append(obj).toString());
-			java.lang.System.@out.println(new java.lang.StringBuilder().append("Desencriptado = ").append(Util.AESDecrypt(obj, key)).toString());
-			java.lang.System.@out.println(new java.lang.StringBuilder().append("Desencriptado = ").append(Util.AESDecrypt(obj, key)).toString());
+			java.lang.System.@out.println(new java.lang.StringBuilder().append("Encriptado = ").append(encrypted).toString());
+			java.lang.System.@out.println(new java.lang.StringBuilder().append("Desencriptado = ").append(Util.AESDecrypt(encrypted, key)).toString());
+			java.lang.System.@out.println(new java.lang.StringBuilder().append("Desencriptado = ").append(Util.AESDecrypt(encrypted, key)).toString());
 			java.lang.System.@out.println(new java.lang.StringBuilder().append("una llave nueva: ").append(AESClient.generarClave()).toString());
 		}
 
 		public static string generateAESDataEncrypt(string text)
 		{
-			string text2 = Environment.GetEnvironmentVariable("AES_KEY_BASE64") ?? "YOUR_AES_KEY_BASE64";
-			SecretKeySpec key = Util.AESkeyFromString(text2);
-			string text3 = Util.AESCrypt(text, key);
-			return text3;
+			string encodedKey = Environment.GetEnvironmentVariable("AES_KEY_BASE64") ?? "YOUR_AES_KEY_BASE64";
+			SecretKeySpec key = Util.AESkeyFromString(encodedKey);
+			return Util.AESCrypt(text, key);
 		}
 
 		public static string generateAESDataDecrypt(string text)
 		{
-			string text2 = Environment.GetEnvironmentVariable("AES_KEY_BASE64") ?? "YOUR_AES_KEY_BASE64";
-			SecretKeySpec key = Util.AESkeyFromString(text2);
+			string encodedKey = Environment.GetEnvironmentVariable("AES_KEY_BASE64") ?? "YOUR_AES_KEY_BASE64";
+			SecretKeySpec key = Util.AESkeyFromString(encodedKey);
 			return Util.AESDecrypt(text, key);
 		}
 
@@ -126,12 +120,10 @@ namespace aesclient
 		{
 			try
 			{
-				new Date();
 				lock (AESClient.dateFormat)
 				{
 					Date date = AESClient.dateFormat.parse(localDate);
-					string text = AESClient.sha1(new java.lang.StringBuilder().append(AESClient.dateFormat.format(date)).append(user).append(processId).append(data).toString());
-					return text;
+					return AESClient.sha1(new java.lang.StringBuilder().append(AESClient.dateFormat.format(date)).append(user).append(processId).append(data).toString());
 				}
 			}
 			catch (ParseException e)
