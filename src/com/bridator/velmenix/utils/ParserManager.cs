@@ -54,7 +54,7 @@ namespace com.bridator.velmenix.utils
 })]
 		public ParserManager(Class type)
 		{
-			this.@type = type;
+			this.type = type;
 		}
 		
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -77,7 +77,7 @@ namespace com.bridator.velmenix.utils
 				// The instance is built only to pick the format from its runtime type, so type
 				// needs an accessible no-argument constructor. A type matching none of the six
 				// classes comes back as this blank instance, unparsed.
-				obj = @type.newInstance(GetCallerId());
+				obj = type.newInstance(GetCallerId());
 				if (obj is JSONMessageRequest || obj is JSONMessageResponse)
 				{
 					obj = mapper.readValue(data, getType());
@@ -88,17 +88,15 @@ namespace com.bridator.velmenix.utils
 					// A null entry means no key exchange was requested for this serial, and a null
 					// key means the key is missing or expired. Both end as
 					// AESKeyNotFoundException.
-					NORLAZOKey norlaZoKey = NORLAZOSingleton.getInstance().get(serial);
-					if (norlaZoKey == null)
+					NORLAZOKey norlazoKey = NORLAZOSingleton.getInstance().get(serial);
+					if (norlazoKey == null)
 					{
-						string message = "No se ha solicitado el intercambio de llaves";
-						throw new AESKeyNotFoundException(message);
+						throw new AESKeyNotFoundException("No se ha solicitado el intercambio de llaves");
 					}
-					SecretKeySpec secretKeySpec = norlaZoKey.getKey();
+					SecretKeySpec secretKeySpec = norlazoKey.getKey();
 					if (secretKeySpec == null)
 					{
-						string message2 = "No se encontró llave o expiró";
-						throw new AESKeyNotFoundException(message2);
+						throw new AESKeyNotFoundException("No se encontró llave o expiró");
 					}
 					java.lang.System.@out.println("LLAVE CARGADA");
 					string text = Util.AESDecrypt(data, secretKeySpec);
@@ -115,21 +113,20 @@ namespace com.bridator.velmenix.utils
 				Logger.getLogger(ClassLiteral<ParserManager>.Value.getName(), GetCallerId()).log(Level.SEVERE, Throwable.instancehelper_getMessage(ex));
 				obj = null;
 			}
-			catch (System.Exception ex3)
+			catch (System.Exception ex)
 			{
-				Exception ex5 = ByteCodeHelper.MapException<Exception>(ex3, ByteCodeHelper.MapFlags.None);
-				if (ex5 == null)
+				Exception e = ByteCodeHelper.MapException<Exception>(ex, ByteCodeHelper.MapFlags.None);
+				if (e == null)
 				{
 					throw;
 				}
-				Logger.getLogger(ClassLiteral<ParserManager>.Value.getName(), GetCallerId()).log(Level.SEVERE, (string)null, ex5);
+				Logger.getLogger(ClassLiteral<ParserManager>.Value.getName(), GetCallerId()).log(Level.SEVERE, null, e);
 				// The class test is exact, so only AESKeyNotFoundException itself reaches the
 				// caller. Subclasses and other errors are only logged, and the method returns null.
 				obj = null;
-				if (Object.instancehelper_equals(Object.instancehelper_getClass(ex5), ClassLiteral<AESKeyNotFoundException>.Value))
+				if (Object.instancehelper_equals(Object.instancehelper_getClass(e), ClassLiteral<AESKeyNotFoundException>.Value))
 				{
-					string message3 = Throwable.instancehelper_getMessage(ex5);
-					throw new AESKeyNotFoundException(message3);
+					throw new AESKeyNotFoundException(Throwable.instancehelper_getMessage(e));
 				}
 			}
 			return obj;
@@ -141,10 +138,10 @@ namespace com.bridator.velmenix.utils
 		static ParserManager()
 		{
 			mapper = new ObjectMapper();
-			serializer = (Serializer)new Persister();
+			serializer = new Persister();
 			// The naming strategy is set on the shared static mapper, so it applies to every JSON
 			// parse in this class.
-			mapper.setPropertyNamingStrategy((PropertyNamingStrategy)new PropertyNamingCusto());
+			mapper.setPropertyNamingStrategy(new PropertyNamingCusto());
 		}
 		
 		internal static CallerID GetCallerId()
