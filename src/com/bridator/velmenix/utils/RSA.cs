@@ -62,13 +62,13 @@ namespace com.bridator.velmenix.utils
 			Cipher cipher = Cipher.getInstance("RSA");
 			cipher.init(Cipher.DECRYPT_MODE, privateKey);
 			// data must be the raw cipher bytes that encryptData returns, not their Base64 form.
-			byte[] data2 = cipher.doFinal(data);
+			byte[] decrypted = cipher.doFinal(data);
 			// Bytes become text with the platform default charset, the same one encryptData uses.
 			// Non-ASCII text round-trips only when both sides share that charset.
-			string @string = String.newhelper(data2);
+			string text = String.newhelper(decrypted);
 			java.lang.System.@out.println("Data decrypted");
 			java.lang.System.@out.println("----------------DECRYPTION COMPLETED------------");
-			return @string;
+			return text;
 		}
 		
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -86,29 +86,29 @@ namespace com.bridator.velmenix.utils
 			java.lang.System.@out.println("\n----------------ENCRYPTION STARTED------------");
 			java.lang.System.@out.println("Data received for encryption");
 			byte[] bytes = String.instancehelper_getBytes(data);
-			byte[] array = null;
+			byte[] encrypted = null;
 			try
 			{
 				PublicKey publicKey = readPublicKeyFromFile(PUBLIC_KEY_FILE);
 				Cipher cipher = Cipher.getInstance("RSA");
 				cipher.init(Cipher.ENCRYPT_MODE, publicKey);
-				array = cipher.doFinal(bytes);
+				encrypted = cipher.doFinal(bytes);
 				// The Base64 form is only printed. The method returns the raw bytes, or null if
 				// any step failed.
-				string @string = Base64.getEncoder().encodeToString(array);
-				java.lang.System.@out.println(new StringBuilder().append("Encryted Data: ").append(@string).toString());
+				string encoded = Base64.getEncoder().encodeToString(encrypted);
+				java.lang.System.@out.println(new StringBuilder().append("Encryted Data: ").append(encoded).toString());
 			}
 			catch (System.Exception ex)
 			{
-				Exception ex2 = ByteCodeHelper.MapException<Exception>(ex, ByteCodeHelper.MapFlags.None);
-				if (ex2 == null)
+				Exception e = ByteCodeHelper.MapException<Exception>(ex, ByteCodeHelper.MapFlags.None);
+				if (e == null)
 				{
 					throw;
 				}
-				Throwable.instancehelper_printStackTrace(ex2);
+				Throwable.instancehelper_printStackTrace(e);
 			}
 			java.lang.System.@out.println("----------------ENCRYPTION COMPLETED------------");
-			return array;
+			return encrypted;
 		}
 		
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -140,16 +140,16 @@ namespace com.bridator.velmenix.utils
 				PublicKey key = keyFactory.generatePublic(keySpec);
 				return key;
 			}
-			catch (System.Exception ex2)
+			catch (System.Exception ex)
 			{
-				Exception ex = ByteCodeHelper.MapException<Exception>(ex2, ByteCodeHelper.MapFlags.None);
-				if (ex == null)
+				Exception e = ByteCodeHelper.MapException<Exception>(ex, ByteCodeHelper.MapFlags.None);
+				if (e == null)
 				{
 					throw;
 				}
 				// Any failure, including a missing file, yields null instead of an exception.
 				// Callers see the error only when the null key is used.
-				Throwable.instancehelper_printStackTrace(ex);
+				Throwable.instancehelper_printStackTrace(e);
 				return null;
 			}
 			finally
@@ -195,14 +195,14 @@ namespace com.bridator.velmenix.utils
 				PrivateKey key = keyFactory.generatePrivate(keySpec);
 				return key;
 			}
-			catch (System.Exception ex2)
+			catch (System.Exception ex)
 			{
-				Exception ex = ByteCodeHelper.MapException<Exception>(ex2, ByteCodeHelper.MapFlags.None);
-				if (ex == null)
+				Exception e = ByteCodeHelper.MapException<Exception>(ex, ByteCodeHelper.MapFlags.None);
+				if (e == null)
 				{
 					throw;
 				}
-				Throwable.instancehelper_printStackTrace(ex);
+				Throwable.instancehelper_printStackTrace(e);
 				return null;
 			}
 			finally
@@ -231,19 +231,19 @@ namespace com.bridator.velmenix.utils
 		{
 			try
 			{
-				RSA rSA = new RSA();
+				RSA rsa = new RSA();
 				// Round-trip check of the local key pair; the decrypted text is discarded.
-				byte[] array = rSA.encryptData("AES_KEY_PLACEHOLDER");
-				rSA.decryptData(array);
+				byte[] encrypted = rsa.encryptData("AES_KEY_PLACEHOLDER");
+				rsa.decryptData(encrypted);
 			}
 			catch (System.Exception ex)
 			{
-				Exception ex2 = ByteCodeHelper.MapException<Exception>(ex, ByteCodeHelper.MapFlags.None);
-				if (ex2 == null)
+				Exception e = ByteCodeHelper.MapException<Exception>(ex, ByteCodeHelper.MapFlags.None);
+				if (e == null)
 				{
 					throw;
 				}
-				Logger.getLogger(ClassLiteral<RSA>.Value.getName(), GetCallerId()).log(Level.SEVERE, (string)null, ex2);
+				Logger.getLogger(ClassLiteral<RSA>.Value.getName(), GetCallerId()).log(Level.SEVERE, null, e);
 			}
 		}
 		
@@ -275,12 +275,12 @@ namespace com.bridator.velmenix.utils
 			}
 			catch (System.Exception ex)
 			{
-				Exception ex2 = ByteCodeHelper.MapException<Exception>(ex, ByteCodeHelper.MapFlags.None);
-				if (ex2 == null)
+				Exception e = ByteCodeHelper.MapException<Exception>(ex, ByteCodeHelper.MapFlags.None);
+				if (e == null)
 				{
 					throw;
 				}
-				Throwable.instancehelper_printStackTrace(ex2);
+				Throwable.instancehelper_printStackTrace(e);
 			}
 			finally
 			{
