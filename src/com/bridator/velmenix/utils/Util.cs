@@ -113,11 +113,9 @@ public class Util
         private static string byteToHex(byte[] hash)
         {
             java.util.Formatter formatter = new java.util.Formatter();
-            byte[] array = hash;
-            int Length = array.Length;
-            for (int i = 0; i < Length; i++)
+            for (int i = 0; i < hash.Length; i++)
             {
-                byte b = array[i];
+                byte b = hash[i];
                 formatter.format("%02x", java.lang.Byte.valueOf(b));
             }
             string result = formatter.toString();
@@ -125,10 +123,10 @@ public class Util
             return result;
         }
 
-        public static String MD5(String md5) {
+        public static String MD5(String text) {
     try {
         java.security.MessageDigest md=java.security.MessageDigest.getInstance("MD5");
-                byte[] array=md.digest(java.lang.String.instancehelper_getBytes(md5));
+                byte[] array=md.digest(java.lang.String.instancehelper_getBytes(text));
                 java.lang.StringBuffer sb = new java.lang.StringBuffer();
                 for (int i = 0; i < array.Length; ++i) 
                 {
@@ -146,9 +144,9 @@ public class Util
             return AESCrypt(password, secretKey);
         }
 
-        public static string AESDecrypt(string password)
+        public static string AESDecrypt(string ciphertext)
         {
-            return AESDecrypt(password, secretKey);
+            return AESDecrypt(ciphertext, secretKey);
         }
 
         public static string TripleDESCrypt(string password) {
@@ -178,7 +176,7 @@ public class Util
 return null;
 }
 
-        public string TripleDESDecrypt(string password) {
+        public string TripleDESDecrypt(string ciphertext) {
    
   try {
       java.security.MessageDigest md=java.security.MessageDigest.getInstance("md5");
@@ -193,10 +191,10 @@ return null;
                 javax.crypto.spec.IvParameterSpec iv = new javax.crypto.spec.IvParameterSpec(new  byte[8]);
                 javax.crypto.Cipher cipher=javax.crypto.Cipher.getInstance("DESede/CBC/PKCS5Padding");
                 cipher.init(javax.crypto.Cipher.DECRYPT_MODE, key, iv);
-                byte[] cipherText = Base64.getDecoder().decode(Encoding.UTF8.GetBytes(password));
-                 byte[] Utf8 = cipher.doFinal(cipherText);
+                byte[] decodedBytes = Base64.getDecoder().decode(Encoding.UTF8.GetBytes(ciphertext));
+                 byte[] utf8 = cipher.doFinal(decodedBytes);
                 // Decode using utf-8
-                return Encoding.UTF8.GetString(Utf8);
+                return Encoding.UTF8.GetString(utf8);
   } catch (java.lang.Exception e) {
      
      System.Console.WriteLine("Error while Crypting: " + e.ToString());
