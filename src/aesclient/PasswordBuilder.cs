@@ -36,7 +36,7 @@ namespace aesclient
         {
             // The list holds Template entries in call order, which sets the unshuffled layout of
             // the output.
-            this.templateList = (List)new ArrayList();
+            this.templateList = new ArrayList();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -52,7 +52,7 @@ namespace aesclient
         {
             // Every call appends a new template rather than replacing one, so calling lowercase
             // twice draws from the lowercase pool twice.
-            this.templateList.add((object) new PasswordBuilder.Template(this, LOWER_CAPS, count));
+            this.templateList.add(new PasswordBuilder.Template(this, LOWER_CAPS, count));
             return this;
         }
 
@@ -60,7 +60,7 @@ namespace aesclient
         [LineNumberTable(new byte[] { 159, 189, 120 })]
         public virtual PasswordBuilder uppercase(int count)
         {
-            this.templateList.add((object) new PasswordBuilder.Template(this, UPPER_CAPS, count));
+            this.templateList.add(new PasswordBuilder.Template(this, UPPER_CAPS, count));
             return this;
         }
 
@@ -68,7 +68,7 @@ namespace aesclient
         [LineNumberTable(new byte[] { 2, 120 })]
         public virtual PasswordBuilder digits(int count)
         {
-            this.templateList.add((object) new PasswordBuilder.Template(this, DIGITS, count));
+            this.templateList.add(new PasswordBuilder.Template(this, DIGITS, count));
             return this;
         }
 
@@ -76,7 +76,7 @@ namespace aesclient
         [LineNumberTable(new byte[] { 7, 120 })]
         public virtual PasswordBuilder specials(int count)
         {
-            this.templateList.add((object) new PasswordBuilder.Template(this, SPECIALS, count));
+            this.templateList.add(new PasswordBuilder.Template(this, SPECIALS, count));
             return this;
         }
 
@@ -97,25 +97,24 @@ namespace aesclient
         public virtual string build()
         {
             StringBuilder stringBuilder = new StringBuilder();
-            ArrayList arrayList = new ArrayList();
+            ArrayList characters = new ArrayList();
             // Templates are drawn in the order they were added, so without shuffle() the output is
             // grouped by class in call order, e.g. lowercase(3).digits(2) gives three letters then
             // two digits.
-            Iterator iterator1 = this.templateList.iterator();
-            while (iterator1.hasNext())
+            Iterator templates = this.templateList.iterator();
+            while (templates.hasNext())
             {
-                PasswordBuilder.Template template = (PasswordBuilder.Template) iterator1.next();
-                arrayList.addAll((Collection) template.take());
+                PasswordBuilder.Template template = (PasswordBuilder.Template) templates.next();
+                characters.addAll(template.take());
             }
             // Shuffling only reorders the drawn characters; the count from each class stays
             // exactly as requested.
             if (this.doShuffle)
-                Collections.shuffle((List) arrayList, PasswordBuilder.random);
-            Iterator iterator2 = ((List) arrayList).iterator();
-            while (iterator2.hasNext())
+                Collections.shuffle(characters, PasswordBuilder.random);
+            Iterator iterator = characters.iterator();
+            while (iterator.hasNext())
             {
-                int num = ((Character)iterator2.next()).charValue();
-                stringBuilder.append((char) num);
+                stringBuilder.append(((Character)iterator.next()).charValue());
             }
             // With no templates added, the result is an empty string.
             return stringBuilder.toString();
@@ -130,19 +129,18 @@ namespace aesclient
             // This shared SecureRandom is used only for the optional shuffle; each Template draws
             // characters with its own generator.
             PasswordBuilder.random = new java.security.SecureRandom();
-            PasswordBuilder.LOWER_CAPS = (List) new ArrayList(26);
-            PasswordBuilder.UPPER_CAPS = (List) new ArrayList(26);
+            PasswordBuilder.LOWER_CAPS = new ArrayList(26);
+            PasswordBuilder.UPPER_CAPS = new ArrayList(26);
             // Offsets from 97 and 65 give the ASCII ranges a to z and A to Z, 26 letters each.
             for (int index = 0; index < 26; ++index)
             {
-                PasswordBuilder.LOWER_CAPS.add((object) Character.valueOf((char) (index + 97)));
-                PasswordBuilder.UPPER_CAPS.add((object) Character.valueOf((char) (index + 65)));
+                PasswordBuilder.LOWER_CAPS.add(Character.valueOf((char) (index + 97)));
+                PasswordBuilder.UPPER_CAPS.add(Character.valueOf((char) (index + 65)));
             }
-            PasswordBuilder.DIGITS = (List) new ArrayList(10);
+            PasswordBuilder.DIGITS = new ArrayList(10);
             for (int index = 0; index < 10; ++index)
-                PasswordBuilder.DIGITS.add((object) Character.valueOf((char) (index + 48)));
-            PasswordBuilder.SPECIALS = (List)
-                new PasswordBuilder.SpecialCharacterList();
+                PasswordBuilder.DIGITS.add(Character.valueOf((char) (index + 48)));
+            PasswordBuilder.SPECIALS = new PasswordBuilder.SpecialCharacterList();
         }
 
         [Signature("Ljava/util/ArrayList<Ljava/lang/Character;>;")]
@@ -158,17 +156,17 @@ namespace aesclient
             {
                 // These eleven symbols are the whole special pool; a symbol not listed here can
                 // never appear.
-                base.add((object)Character.valueOf('!'));
-                base.add((object)Character.valueOf('@'));
-                base.add((object)Character.valueOf('#'));
-                base.add((object)Character.valueOf('$'));
-                base.add((object)Character.valueOf('%'));
-                base.add((object)Character.valueOf('^'));
-                base.add((object)Character.valueOf('&'));
-                base.add((object)Character.valueOf('('));
-                base.add((object)Character.valueOf(')'));
-                base.add((object)Character.valueOf('*'));
-                base.add((object)Character.valueOf('+'));
+                base.add(Character.valueOf('!'));
+                base.add(Character.valueOf('@'));
+                base.add(Character.valueOf('#'));
+                base.add(Character.valueOf('$'));
+                base.add(Character.valueOf('%'));
+                base.add(Character.valueOf('^'));
+                base.add(Character.valueOf('&'));
+                base.add(Character.valueOf('('));
+                base.add(Character.valueOf(')'));
+                base.add(Character.valueOf('*'));
+                base.add(Character.valueOf('+'));
             }
         }
 
