@@ -12,8 +12,8 @@ public class NORLAZOKey{
     private long expireAfterSeconds = 3600;
     
     
-    public NORLAZOKey(string encodedeKey){
-        createKey(encodedeKey);
+    public NORLAZOKey(string encodedKey){
+        createKey(encodedKey);
     }
     
     public SecretKeySpec getKey(){

@@ -47,8 +47,7 @@ namespace com.bridator.velmenix.utils
 		public override string nameForSetterMethod(org.codehaus.jackson.map.MapperConfig config, org.codehaus.jackson.map.introspect.AnnotatedMethod method, string defaultName)
 		{
 			// Setters are not logged, unlike fields and getters.
-			string text = convert(defaultName);
-			return text;
+			return convert(defaultName);
 		}
 	}
 }
